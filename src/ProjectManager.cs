@@ -139,6 +139,7 @@ public class ProjectManager : MonoBehaviour
     /// </summary>
     public void EmployeeSelect(Employee employee)
     {
+        isSelecting = false;
         projectSolvingPanal.gameObject.SetActive(true);
         projectSolvingPanal.ProjectMembers[selectIndex].employee = employee;
         projectSolvingPanal.ProjectMembers[selectIndex].ShowMember();
@@ -184,8 +185,7 @@ public class ProjectManager : MonoBehaviour
         }
         if (flag == true)
         {
-            // Bypasses ChangeWealth, so the wealth label only updates at the next change.
-            GameManager.Instance.wealth += profit;
+            GameManager.Instance.ChangeWealth(profit);
         }
     }
 }

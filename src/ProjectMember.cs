@@ -49,12 +49,11 @@ public class ProjectMember : MonoBehaviour
         employee.ChangeStatus(EmployeeStatus.Work);
         imageInf.image.SetActive(false);
         mask.fillAmount = 0;
-        // This removes the raw abilities, while EmployeeSelect added san-scaled ones, so totals
-        // differ unless san was 100.
-        ProjectManager.Instance.projectSolvingPanal.ability1 -= employee.ability1;
-        ProjectManager.Instance.projectSolvingPanal.ability2 -= employee.ability2;
-        ProjectManager.Instance.projectSolvingPanal.ability3 -= employee.ability3;
-        ProjectManager.Instance.projectSolvingPanal.ability4 -= employee.ability4;
+        // Removes the san-scaled abilities that EmployeeSelect added.
+        ProjectManager.Instance.projectSolvingPanal.ability1 -= employee.ability1 * (float)employee.san / 100;
+        ProjectManager.Instance.projectSolvingPanal.ability2 -= employee.ability2 * (float)employee.san / 100;
+        ProjectManager.Instance.projectSolvingPanal.ability3 -= employee.ability3 * (float)employee.san / 100;
+        ProjectManager.Instance.projectSolvingPanal.ability4 -= employee.ability4 * (float)employee.san / 100;
         ProjectManager.Instance.projectSolvingPanal.ShowUpdate();
         employee = null;
     }

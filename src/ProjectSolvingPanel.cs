@@ -91,7 +91,7 @@ public class ProjectSolvingPanel : MonoBehaviour
     }
     /// <summary>
     /// With no members the panel just closes and the members stay as they were. Otherwise the
-    /// member list itself is passed, not a copy.
+    /// team is handed on, in the project until its reward, and the panel is emptied.
     /// </summary>
     public void StartProject()
     {
@@ -99,6 +99,8 @@ public class ProjectSolvingPanel : MonoBehaviour
         if (ProjectEmployees.Count > 0)
         {
             ProjectManager.Instance.StartProject(profit, 30, successRate, ProjectEmployees);
+            ProjectEmployees = new List<Employee>();
+            Return();
         }
     }
     public void Delete()

@@ -128,5 +128,56 @@ public class RuleTests : LevelTest
         Assert.Equal(20, employee.ability2);
         Assert.InRange(employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4 - abilities, 0, succeeds ? 1 : 0);
         Assert.Equal(succeeds ? wealth + 500 : wealth, Game.wealth);
+        Assert.Equal(((int)Game.wealth).ToString(), Game.wealthText.text);
+    }
+
+    [Fact]
+    public void OnePickEndsTheSelection()
+    {
+        Employee picked = Hire(0);
+        Employee other = Hire(1);
+        NewProject(2, 0.6f).SendToSolve();
+        Pick(picked, 0);
+        other.BeSelect();
+        Assert.Equal("Work", other.Status.sprite.name);
+        Assert.Same(picked, Assert.Single(Panel.ProjectEmployees));
+        Panel.Return();
+        other.BeSelect();
+        Assert.False(Panel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void CancelTakesAwayWhatThePickAdded()
+    {
+        Employee employee = Hire(0);
+        employee.san = 50;
+        employee.ability1 = 8;
+        NewProject(2, 0.6f).SendToSolve();
+        Pick(employee, 0);
+        Assert.Equal("4", Panel.ability1Text.text);
+        Panel.ProjectMembers[0].Cancel();
+        Assert.Equal(0, Panel.ability1, 3);
+        Assert.Equal("0", Panel.ability1Text.text);
+    }
+
+    [Fact]
+    public void StartProjectHandsTheTeamOnAndEmptiesThePanel()
+    {
+        Employee employee = Hire(0);
+        Project project = NewProject(2, 0.6f);
+        project.SendToSolve();
+        Pick(employee, 0);
+        int san = employee.san;
+        Panel.StartProject();
+        Assert.Empty(Panel.ProjectEmployees);
+        Assert.Null(Panel.ProjectMembers[0].employee);
+        project.countDown = 5;
+        Scenes.Wait(5);
+        Assert.Equal("InProject", employee.Status.sprite.name);
+        Scenes.Wait(25);
+        Assert.Equal(san - 32, employee.san);
+        Assert.Equal("Work", employee.Status.sprite.name);
+        NewProject(2, 0.6f).SendToSolve();
+        Assert.False(Panel.ProjectMembers[0].imageInf.image.activeSelf);
     }
 }
