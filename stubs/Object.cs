@@ -179,10 +179,6 @@ namespace UnityEngine
         {
             get { return gameObject.transform; }
         }
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
         internal virtual string Show()
         {
             return null;

@@ -54,7 +54,7 @@ public class JobTests : LevelTest
             {
                 Assert.InRange(ability, 1, 9);
             }
-            Assert.Equal(candidate.ability1 + candidate.ability2 + candidate.ability3 + candidate.ability4, candidate.abilitySum);
+            Assert.Equal(Abilities(candidate), candidate.abilitySum);
             Assert.InRange(candidate.salary, candidate.abilitySum * 7f, candidate.abilitySum * 12.9f + 0.01f);
             Assert.Equal(candidate.ability3.ToString(), Staff.EmployeeInShop[i].ability3.text);
             Assert.Equal((int)candidate.salary + "$", Staff.EmployeeInShop[i].salary.text);
@@ -229,13 +229,13 @@ public class JobTests : LevelTest
         project.SendToSolve();
         Pick(employee, 0);
         int san = employee.san;
-        int abilities = employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4;
+        int abilities = Abilities(employee);
         float wealth = Game.wealth;
         Panel.StartProject();
         Assert.False(Panel.gameObject.activeSelf);
         Scenes.Wait(30);
         Assert.Equal(san - 32, employee.san);
-        Assert.Equal(abilities + 1, employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4);
+        Assert.Equal(abilities + 1, Abilities(employee));
         Assert.Equal("Work", employee.Status.sprite.name);
         Assert.Equal(wealth + project.profit - 3 * employee.salary, Game.wealth, 0);
 

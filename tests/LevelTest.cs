@@ -46,6 +46,10 @@ public abstract class LevelTest
         project.basicRate = basicRate;
         return project;
     }
+    protected static int Abilities(Employee employee)
+    {
+        return employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4;
+    }
     protected static void Pick(Employee employee, int slot)
     {
         Panel.ProjectMembers[slot].StartSelect();

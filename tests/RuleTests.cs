@@ -119,14 +119,14 @@ public class RuleTests : LevelTest
         employee.ChangeStatus(EmployeeStatus.InProject);
         employee.ability2 = 20;
         int san = employee.san;
-        int abilities = employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4;
+        int abilities = Abilities(employee);
         float wealth = Game.wealth;
         Projects.StartProject(500, 0, rate, new List<Employee> { employee });
         Engine.Frame(0);
         Assert.Equal(san - 32, employee.san);
         Assert.Equal("Work", employee.Status.sprite.name);
         Assert.Equal(20, employee.ability2);
-        Assert.InRange(employee.ability1 + employee.ability2 + employee.ability3 + employee.ability4 - abilities, 0, succeeds ? 1 : 0);
+        Assert.InRange(Abilities(employee) - abilities, 0, succeeds ? 1 : 0);
         Assert.Equal(succeeds ? wealth + 500 : wealth, Game.wealth);
         Assert.Equal(((int)Game.wealth).ToString(), Game.wealthText.text);
     }
