@@ -111,7 +111,7 @@ public static class Scenes
         {
             System.Reflection.FieldInfo info = owner.GetType().GetField(field);
             Transform parent = owner.transform;
-            info.SetValue(owner, info.FieldType == typeof(Image) ? Add<Image>(parent, field) : (Component)Add<Text>(parent, field));
+            info.SetValue(owner, info.FieldType == typeof(Image) ? Add<Image>(parent, field) : Add<Text>(parent, field));
         }
     }
 }
