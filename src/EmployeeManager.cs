@@ -81,7 +81,7 @@ public class EmployeeManager : MonoBehaviour
             // Base wage is abilitySum * 10 scaled by 0.70 to 1.29, e.g. sum 20 with a roll of 45
             // gives 200 * 1.15 = 230.
             employee.salary = employee.abilitySum * 10 * (1 + (Random.Range(0, 60) - 30) / 100f);
-            employee.salaryText.text = employee.salary.ToString() + "$";
+            employee.salaryText.text = ((int)employee.salary).ToString() + "$";
             employee.imageConfig = employee.imageInf.Randomlize();
             EmployeeShop.Add(employee);
             EmployeeInShop[i].ability1.text = employee.ability1.ToString();

@@ -107,11 +107,12 @@ public class ProjectManager : MonoBehaviour
         project.gameObject.transform.SetParent(content);
     }
     /// <summary>
-    /// Opens the panel with empty slots and this project's needs; the price shown is a quarter of
-    /// the profit.
+    /// Opens the panel with empty slots, releasing any team picked before, and this project's needs;
+    /// the price shown is a quarter of the profit.
     /// </summary>
     public void PlanToSolve(Project project)
     {
+        projectSolvingPanal.Return();
         projectSolvingPanal.gameObject.SetActive(true);
         projectSolvingPanal.project = project;
         projectSolvingPanal.ability1 = 0;

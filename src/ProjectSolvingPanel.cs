@@ -110,11 +110,12 @@ public class ProjectSolvingPanel : MonoBehaviour
         Return();
     }
     /// <summary>
-    /// Resets the panel and sets any selected employees back to Work so they are no longer locked
-    /// as InProject.
+    /// Resets the panel, ends a pending slot selection and sets any selected employees back to Work
+    /// so they are no longer locked as InProject.
     /// </summary>
     public void Return()
     {
+        ProjectManager.Instance.isSelecting = false;
         project = null;
         profit = 0;
         basicRate = 0;

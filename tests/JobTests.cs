@@ -219,6 +219,12 @@ public class JobTests : LevelTest
         Assert.Equal(0, Panel.ProjectMembers[2].mask.fillAmount);
         Assert.Equal("Work", employee.Status.sprite.name);
         Assert.Empty(Panel.ProjectEmployees);
+
+        Pick(employee, 2);
+        NewProject(2, 0.6f).SendToSolve();
+        Assert.Null(Panel.ProjectMembers[2].employee);
+        Assert.Empty(Panel.ProjectEmployees);
+        Assert.Equal("Work", employee.Status.sprite.name);
     }
 
     [Fact]

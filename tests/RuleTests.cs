@@ -104,10 +104,13 @@ public class RuleTests : LevelTest
         other.countDown = 1;
         Scenes.Wait(1);
         Assert.True(Panel.gameObject.activeSelf);
+        Panel.ProjectMembers[0].StartSelect();
         shown.countDown = 1;
         Scenes.Wait(1);
         Assert.False(Panel.gameObject.activeSelf);
         Assert.Null(Panel.project);
+        Hire(0).BeSelect();
+        Assert.False(Panel.gameObject.activeSelf);
     }
 
     [Theory]
