@@ -104,9 +104,9 @@ public class Employee : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
     /// <summary>
     /// Keeps san within 0 to 100 and mirrors it on the fill bar, so callers may pass any delta.
     /// </summary>
-    public void ChangeSan(int lerp)
+    public void ChangeSan(int delta)
     {
-        san += lerp;
+        san += delta;
         if (san > 100)
         {
             san = 100;

@@ -35,14 +35,14 @@ public class GameManager : MonoBehaviour
     {
 
     }
-    public void ChangeWealth(float lerp)
+    public void ChangeWealth(float delta)
     {
-        wealth += lerp;
+        wealth += delta;
         wealthText.text = ((int)wealth).ToString();
     }
-    public void ChangeSan(float lerp)
+    public void ChangeSan(float delta)
     {
-        san += lerp;
+        san += delta;
         sanText.text = ((int)san).ToString();
     }
 
