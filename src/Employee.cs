@@ -131,9 +131,9 @@ public class Employee : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
     /// </summary>
     public void HarvestSoul()
     {
-        float temp = (float)san / 2;
-        ChangeSan((int)(-temp));
-        GameManager.Instance.ChangeSan(temp);
+        float half = (float)san / 2;
+        ChangeSan((int)(-half));
+        GameManager.Instance.ChangeSan(half);
     }
     /// <summary>
     /// Above 2000 wealth, also grants san * abilitySum * 0.05 global sanity, e.g. 80 * 20 * 0.05 =

@@ -162,19 +162,19 @@ public class ProjectManager : MonoBehaviour
     public System.Collections.IEnumerator Reward(float profit, float time, float successRate, List<Employee> members)
     {
         yield return new WaitForSeconds(time);
-        bool flag = false;
+        bool success = false;
         // Succeeds with chance about equal to successRate; a rate of 1 or more always succeeds.
         if (Random.Range(1, 101) <= successRate * 100)
         {
-            flag = true;
+            success = true;
         }
-        int a = Random.Range(1, 5);
+        int abilityIndex = Random.Range(1, 5);
         foreach (var member in members)
         {
             member.ChangeSan(-32);
-            if (flag == true)
+            if (success == true)
             {
-                switch (a)
+                switch (abilityIndex)
                 {
                     case 1: member.ability1 += 1; if (member.ability1 > 20) { member.ability1 = 20; } break;
                     case 2: member.ability2 += 1; if (member.ability2 > 20) { member.ability2 = 20; } break;
@@ -184,7 +184,7 @@ public class ProjectManager : MonoBehaviour
             }
             member.ChangeStatus(EmployeeStatus.Work);
         }
-        if (flag == true)
+        if (success == true)
         {
             GameManager.Instance.ChangeWealth(profit);
         }

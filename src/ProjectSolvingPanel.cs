@@ -45,8 +45,8 @@ public class ProjectSolvingPanel : MonoBehaviour
     public void ShowUpdate()
     {
         ability1Text.text = ((int)ability1).ToString();
-        float a = ability1 - project.ability1;
-        if (a >= 0)
+        float margin1 = ability1 - project.ability1;
+        if (margin1 >= 0)
         {
             ability1Text.color = new Color(0, 1, 0, 1);
         }
@@ -55,8 +55,8 @@ public class ProjectSolvingPanel : MonoBehaviour
             ability1Text.color = new Color(1, 0, 0, 1);
         }
         ability2Text.text = ((int)ability2).ToString();
-        float b = ability2 - project.ability2;
-        if (b >= 0)
+        float margin2 = ability2 - project.ability2;
+        if (margin2 >= 0)
         {
             ability2Text.color = new Color(0, 1, 0, 1);
         }
@@ -65,8 +65,8 @@ public class ProjectSolvingPanel : MonoBehaviour
             ability2Text.color = new Color(1, 0, 0, 1);
         }
         ability3Text.text = ((int)ability3).ToString();
-        float c = ability3 - project.ability3;
-        if (c >= 0)
+        float margin3 = ability3 - project.ability3;
+        if (margin3 >= 0)
         {
             ability3Text.color = new Color(0, 1, 0, 1);
         }
@@ -75,8 +75,8 @@ public class ProjectSolvingPanel : MonoBehaviour
             ability3Text.color = new Color(1, 0, 0, 1);
         }
         ability4Text.text = ((int)ability4).ToString();
-        float d = ability4 - project.ability4;
-        if (d >= 0)
+        float margin4 = ability4 - project.ability4;
+        if (margin4 >= 0)
         {
             ability4Text.color = new Color(0, 1, 0, 1);
         }
@@ -86,7 +86,7 @@ public class ProjectSolvingPanel : MonoBehaviour
         }
         // Each point of surplus or shortfall moves the rate by 5 % of the base, e.g. base 0.6 with
         // a net +4 gives 0.6 * 1.2 = 0.72. It is not clamped.
-        successRate = basicRate * (1 + (a + b + c + d) * 0.05f);
+        successRate = basicRate * (1 + (margin1 + margin2 + margin3 + margin4) * 0.05f);
         successRateText.text = ((int)(successRate * 100)).ToString();
     }
     /// <summary>
