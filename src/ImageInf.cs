@@ -10,16 +10,16 @@ public class ImageConfig
 {
     public int back;
     public int front;
-    public Color32 color1;
-    public int five;
-    public Color32 color2;
-    public ImageConfig(int Back, int Front, Color32 Color1, int Five, Color32 Color2)
+    public Color32 hairsColor;
+    public int fiveSenses;
+    public Color32 fiveSensesColor;
+    public ImageConfig(int Back, int Front, Color32 HairsColor, int FiveSenses, Color32 FiveSensesColor)
     {
         back = Back;
         front = Front;
-        color1 = Color1;
-        five = Five;
-        color2 = Color2;
+        hairsColor = HairsColor;
+        fiveSenses = FiveSenses;
+        fiveSensesColor = FiveSensesColor;
     }
 }
 public class ImageInf : MonoBehaviour
@@ -62,10 +62,10 @@ public class ImageInf : MonoBehaviour
         image.SetActive(true);
         backHairs.sprite = Instantiate(Resources.Load<Sprite>("Art/CharacterDetails/BackHairs/BackHairs" + imageConfig.back));
         frontHairs.sprite = Instantiate(Resources.Load<Sprite>("Art/CharacterDetails/FrontHairs/FrontHairs" + imageConfig.front));
-        backHairs.color = imageConfig.color1;
-        frontHairs.color = imageConfig.color1;
-        fiveSenses.sprite = Instantiate(Resources.Load<Sprite>("Art/CharacterDetails/FiveSenses/FiveSenses" + imageConfig.five));
-        fiveSenses.color = imageConfig.color2;
+        backHairs.color = imageConfig.hairsColor;
+        frontHairs.color = imageConfig.hairsColor;
+        fiveSenses.sprite = Instantiate(Resources.Load<Sprite>("Art/CharacterDetails/FiveSenses/FiveSenses" + imageConfig.fiveSenses));
+        fiveSenses.color = imageConfig.fiveSensesColor;
     }
     /// <summary>
     /// Channels are 100 to 254, which keeps colours light; alpha is always opaque.

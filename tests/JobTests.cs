@@ -279,18 +279,18 @@ public class JobTests : LevelTest
     {
         Employee employee = Hire(0);
         ImageConfig config = employee.imageInf.Randomlize();
-        foreach (int part in new[] { config.back, config.front, config.five })
+        foreach (int part in new[] { config.back, config.front, config.fiveSenses })
         {
             Assert.InRange(part, 1, 6);
         }
-        foreach (Color32 color in new[] { config.color1, config.color2 })
+        foreach (Color32 color in new[] { config.hairsColor, config.fiveSensesColor })
         {
             Assert.InRange(color.r, 100, 254);
             Assert.InRange(color.b, 100, 254);
             Assert.Equal(255, color.a);
         }
         Assert.Equal("FrontHairs" + config.front + "(Clone)", employee.imageInf.frontHairs.sprite.name);
-        Assert.Equal((Color)config.color1, employee.imageInf.backHairs.color);
+        Assert.Equal((Color)config.hairsColor, employee.imageInf.backHairs.color);
         Staff.EmployeeInShop[2].imageInf.Clone(config);
         AssertSamePortrait(employee.imageInf, Staff.EmployeeInShop[2].imageInf);
     }
