@@ -36,14 +36,14 @@ public static class Program
         {
             return "type a handler's name, with a number where it takes one\n";
         }
-        int k = (int)number;
+        int index = (int)number;
         StartScene title = Object.FindObjectOfType<StartScene>();
         EmployeeManager employees = Object.FindObjectOfType<EmployeeManager>();
         ProjectManager projects = Object.FindObjectOfType<ProjectManager>();
         ProjectSolvingPanel panel = projects?.projectSolvingPanal;
-        Employee card = At(employees?.EmployeeInf, k);
-        Project project = At(projects?.ProjectInf, k);
-        ProjectMember member = At(panel?.ProjectMembers, k);
+        Employee card = At(employees?.EmployeeInf, index);
+        Project project = At(projects?.ProjectInf, index);
+        ProjectMember member = At(panel?.ProjectMembers, index);
         (Object, Action) click = words[0] switch
         {
             "wait" => (null, () => Scenes.Wait(number)),
@@ -52,7 +52,7 @@ public static class Program
             "EmployeeToHire" => (employees, () => employees.EmployeeToHire()),
             "HireToEmployee" => (employees?.HirePanel, () => employees.HireToEmployee()),
             "RefreshShop" => (employees?.HirePanel, () => employees.RefreshShop()),
-            "Hire" => (At(employees?.EmployeeInShop, k), () => employees.Hire(k)),
+            "Hire" => (At(employees?.EmployeeInShop, index), () => employees.Hire(index)),
             "WorkRest" => (card, () => card.WorkRest()),
             "FireEmployee" => (card, () => card.FireEmployee()),
             "HarvestSoul" => (card, () => card.HarvestSoul()),
